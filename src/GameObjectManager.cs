@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameObjectManager : MonoBehaviour {
+
+    public GameObject CanvasChatPanel;	
+}
