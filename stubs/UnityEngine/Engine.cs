@@ -13,7 +13,7 @@ namespace UnityEngine
     public static class Engine
     {
         /// <summary>Each frame advances game time by this fixed step, in seconds.</summary>
-        public const float FrameTime = 0.02f;
+        public const float FrameTime = 0.025f;
 
         internal static List<GameObject> roots = new List<GameObject>();
         internal static double now, levelStart;
@@ -72,6 +72,7 @@ namespace UnityEngine
                 Kill(go);
             levelStart = now;
             hovered = null;
+            Application.loadedLevelName = name;
             loading = true;
             try
             {
@@ -360,6 +361,8 @@ namespace UnityEngine
         public static void LoadLevel(string name) { Engine.nextScene = name; }
 
         public static void Quit() { Engine.Quitting = true; }
+
+        public static string loadedLevelName { get; internal set; }
     }
 
     public enum KeyCode { A, B, D, E, S, W, Space }

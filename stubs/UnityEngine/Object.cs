@@ -88,6 +88,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
 
+        public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
+
         public T AddComponent<T>() where T : Component
         {
             var component = (T)Activator.CreateInstance(typeof(T), true);
