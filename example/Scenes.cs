@@ -41,7 +41,7 @@ public static class Scenes
         Node("GamePanel");
         GameObject characterPanel = Node("CharacterPanel");
         GameObject anaPanel = Node("AnaPanel", characterPanel);
-        Picture("MusicButton", anaPanel);
+        Picture("MusicButton", anaPanel).color = new Color(0.2f, 0.6f, 1);
         GameObject creditPanel = Node("CreditPanel", characterPanel);
         GameObject profilePanel = Node("ProfilePanel", characterPanel);
         Label("SakalText", profilePanel, "Sakal");
