@@ -122,10 +122,10 @@ public static class Scenes
         own.TargetCharTalks = new List<string> { "Süper!", "Başlayalım." };
 
         GameObject manager = Node("Manager");
-        manager.AddComponent<GameObjectManager>().CanvasChatPanel = ChatPanel();
+        manager.AddComponent<GameObjectManager>().CanvasChatPanel = Prefab("CanvasChat", "PanelChat", "SpeechPanel", "TalkPeople2", "Skin", "Beard", "Hair", "Mustage");
         var events = manager.AddComponent<EventManager>();
         var messages = manager.AddComponent<MessageManager>();
-        messages.Message = MessagePopup();
+        messages.Message = Prefab("MessageCanvas", "MessagePanel", "MessageText", "MessageIcon");
         messages.ErrorImage = new Sprite("ErrorIcon");
         messages.InfoImage = new Sprite("InfoIcon");
         manager.AddComponent<SoundManager>();
@@ -174,29 +174,17 @@ public static class Scenes
         walker.StartMoving = true;
     }
 
-    /// <summary>The chat panel prefab that ChatManager instantiates.</summary>
-    static GameObject ChatPanel()
+    /// <summary>A prefab, kept out of the scene: a tagged root, a panel with an image, and in the
+    /// panel a text, then images. ChatManager and MessageManager instantiate these.</summary>
+    static GameObject Prefab(string tag, string panelName, string textName, params string[] images)
     {
-        GameObject canvas = Node("CanvasChat");
-        canvas.tag = "CanvasChat";
-        GameObject panel = Node("PanelChat", canvas);
+        GameObject canvas = Node(tag);
+        canvas.tag = tag;
+        GameObject panel = Node(panelName, canvas);
         panel.AddComponent<Image>();
-        Label("SpeechPanel", panel, "");
-        foreach (string name in new[] { "TalkPeople2", "Skin", "Beard", "Hair", "Mustage" })
+        Label(textName, panel, "");
+        foreach (string name in images)
             Picture(name, panel);
-        Engine.KeepOutOfScene(canvas);
-        return canvas;
-    }
-
-    /// <summary>The popup prefab that MessageManager instantiates: a panel with a text, then an icon.</summary>
-    static GameObject MessagePopup()
-    {
-        GameObject canvas = Node("MessageCanvas");
-        canvas.tag = "MessageCanvas";
-        GameObject panel = Node("MessagePanel", canvas);
-        panel.AddComponent<Image>();
-        Label("MessageText", panel, "");
-        Picture("MessageIcon", panel);
         Engine.KeepOutOfScene(canvas);
         return canvas;
     }
