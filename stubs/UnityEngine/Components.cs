@@ -7,9 +7,7 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        const float Width = 1920, Height = 1080;
-
-        public float fieldOfView = 60;
+        const float Width = 1920, Height = 1080, FieldOfView = 60;
 
         /// <summary>The camera on the first active object tagged MainCamera.</summary>
         public static Camera main
@@ -21,7 +19,7 @@ namespace UnityEngine
             }
         }
 
-        float Focal { get { return Height / 2 / (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); } }
+        float Focal { get { return Height / 2 / (float)Math.Tan(FieldOfView * Mathf.Deg2Rad / 2); } }
 
         public Ray ScreenPointToRay(Vector3 position)
         {
