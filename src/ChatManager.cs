@@ -89,6 +89,8 @@ public class ChatManager : MonoBehaviour
     {
 
         gameObjectName = gameObject.name;
+        // A closed chat can leave its last line queued; a new chat must not type it.
+        KeyList.Clear();
         isDone = true;
 
     }

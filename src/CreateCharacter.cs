@@ -40,12 +40,12 @@ public class CreateCharacter : MonoBehaviour
         if(!male)
         {
             GameObject.Find("SakalText").GetComponent<Text>().color = new Color(GameObject.Find("SakalText").GetComponent<Text>().color.r,GameObject.Find("SakalText").GetComponent<Text>().color.g,GameObject.Find("SakalText").GetComponent<Text>().color.b,.2f);
-            GameObject.Find("BiyikText").GetComponent<Text>().color = new Color(GameObject.Find("SakalText").GetComponent<Text>().color.r, GameObject.Find("SakalText").GetComponent<Text>().color.g, GameObject.Find("SakalText").GetComponent<Text>().color.b, .2f);
+            GameObject.Find("BiyikText").GetComponent<Text>().color = new Color(GameObject.Find("BiyikText").GetComponent<Text>().color.r, GameObject.Find("BiyikText").GetComponent<Text>().color.g, GameObject.Find("BiyikText").GetComponent<Text>().color.b, .2f);
         }
         else
         {
             GameObject.Find("SakalText").GetComponent<Text>().color = new Color(GameObject.Find("SakalText").GetComponent<Text>().color.r, GameObject.Find("SakalText").GetComponent<Text>().color.g, GameObject.Find("SakalText").GetComponent<Text>().color.b, 1);
-            GameObject.Find("BiyikText").GetComponent<Text>().color = new Color(GameObject.Find("SakalText").GetComponent<Text>().color.r, GameObject.Find("SakalText").GetComponent<Text>().color.g, GameObject.Find("SakalText").GetComponent<Text>().color.b, 1);
+            GameObject.Find("BiyikText").GetComponent<Text>().color = new Color(GameObject.Find("BiyikText").GetComponent<Text>().color.r, GameObject.Find("BiyikText").GetComponent<Text>().color.g, GameObject.Find("BiyikText").GetComponent<Text>().color.b, 1);
         }
         ChangeSkin(0);
         ChangeBeard(0);

@@ -215,6 +215,10 @@ public class JobTests
         Play("key Space", "wait 1", "key Space");
         Assert.Null(Find("PanelChat"));
         Assert.True(GameManager.Instance.Player.CanControl);
+
+        // Reopened, the chat types its line once, with nothing left over from the closed one.
+        Play("click Masa2", "wait 1.5");
+        Assert.Equal("Oyun nasıl gidiyor?", Shown("SpeechPanel"));
     }
 
     [Fact]
