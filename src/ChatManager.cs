@@ -47,7 +47,7 @@ public class ChatManager : MonoBehaviour
             if (value > ITalks.Count - 1)
             {
                 gameObjectName = gameObject.name;
-                ManagerBase<GameManager>.Instance.Player.CanControl = true;
+                GameManager.Instance.Player.CanControl = true;
                 Destroy(GameObject.FindWithTag("CanvasChat"));
             }
 
@@ -99,10 +99,10 @@ public class ChatManager : MonoBehaviour
     public void IsClickedChild()
     {
 
-        if (ManagerBase<EventManager>.Instance.EventActive)
+        if (EventManager.Instance.EventActive)
             return;
 
-        if(!ManagerBase<GameManager>.Instance.Player.CanControl)
+        if(!GameManager.Instance.Player.CanControl)
             return;
 
 
@@ -117,11 +117,11 @@ public class ChatManager : MonoBehaviour
                 if (hit.transform.gameObject == gameObject)
                 {
                     if (Vector3.Distance(hit.transform.GetChild(0).position,
-                        ManagerBase<GameManager>.Instance.Player.transform.position) <= 8)
+                        GameManager.Instance.Player.transform.position) <= 8)
                     {
-                        ManagerBase<SoundManager>.Instance.Play("Pop");
+                        SoundManager.Instance.Play("Pop");
 
-                        if (GetComponent<Table>() == ManagerBase<GameManager>.Instance.Table)
+                        if (GetComponent<Table>() == GameManager.Instance.Table)
                         {
 							if(butfirst)
 							{
@@ -133,7 +133,7 @@ public class ChatManager : MonoBehaviour
 							}
 							else
 							{
-								ManagerBase<EventManager>.Instance.RandomEvent();
+								EventManager.Instance.RandomEvent();
 								return;
 							}
                         }
@@ -146,7 +146,7 @@ public class ChatManager : MonoBehaviour
                             {
                                 Destroy(GameObject.FindWithTag("MessageCanvas"));
                             }
-                            ManagerBase<GameManager>.Instance.Player.CanControl = false;
+                            GameManager.Instance.Player.CanControl = false;
 
                             Instantiate(CanvasChatPanel, new Vector3(0, 0, 0), transform.rotation);
 
@@ -176,7 +176,7 @@ public class ChatManager : MonoBehaviour
                     }
                     else
                     {
-                        ManagerBase<MessageManager>.Instance.Error("Çok uzaktayım");
+                        MessageManager.Instance.Error("Çok uzaktayım");
                     }
 
 
@@ -202,7 +202,7 @@ public class ChatManager : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Space) && gameObjectName == gameObject.name  && LineDone)
         {
             otherIndex += 1;
-            ManagerBase<SoundManager>.Instance.Play("Pop");
+            SoundManager.Instance.Play("Pop");
             isDone = true;
             Speech.text = string.Empty;
             LineDone = false;
@@ -217,7 +217,7 @@ public class ChatManager : MonoBehaviour
                 if (otherIndex == 2)
                 {
                     Index++;
-                    ManagerBase<SoundManager>.Instance.Play("Pop");
+                    SoundManager.Instance.Play("Pop");
                     otherIndex = 0;
                 }
                 foreach (char c in WriteLine(ITalks[Index]))

@@ -31,7 +31,7 @@ public class EventManager : ManagerBase<EventManager>
         EventBase event1 = Events[UnityEngine.Random.Range(0, Events.Count)];
         Events.Remove(event1);
         event1.EventActive = true;
-        ManagerBase<MessageManager>.Instance.Info(event1.Content);
+        MessageManager.Instance.Info(event1.Content);
         ActiveEvent = event1;
     }
 }

@@ -42,7 +42,7 @@ public class MouseEnter : MonoBehaviour
             // The object name is split on 'a' and the third piece is parsed, so a name needs at
             // least two 'a' characters before a number. A name such as "Masa3" has only one and
             // throws.
-            ManagerBase<GameManager>.Instance.TableID = int.Parse(this.gameObject.name.Split('a')[2]);
+            GameManager.Instance.TableID = int.Parse(this.gameObject.name.Split('a')[2]);
             Application.LoadLevel("Main");
         }
     }

@@ -30,7 +30,7 @@ public class Pikacu : MonoBehaviour {
         if (pikaccued)
             return;
 
-        if (!ManagerBase<GameManager>.Instance.Player.CanControl)
+        if (!GameManager.Instance.Player.CanControl)
             return;
 
 
@@ -43,16 +43,16 @@ public class Pikacu : MonoBehaviour {
                 if (hit.transform.gameObject == gameObject)
                 {
 
-                    if (Vector3.Distance(hit.transform.position, ManagerBase<GameManager>.Instance.Player.transform.position) <= 8)
+                    if (Vector3.Distance(hit.transform.position, GameManager.Instance.Player.transform.position) <= 8)
                     {
                         if (clickcount < 2)
                         {
-                            ManagerBase<SoundManager>.Instance.Play("Pika");
+                            SoundManager.Instance.Play("Pika");
                             clickcount++;
                         }
                         else
                         {
-                            ManagerBase<SoundManager>.Instance.Play("Pikacu");
+                            SoundManager.Instance.Play("Pikacu");
                             StartCoroutine(Piikaaacuuu());
                             pikaccued = true;
                           
@@ -61,7 +61,7 @@ public class Pikacu : MonoBehaviour {
                     }
                     else
                     {
-                        ManagerBase<MessageManager>.Instance.Error("Çok uzaktayım");
+                        MessageManager.Instance.Error("Çok uzaktayım");
                     }
                 }
             }

@@ -80,7 +80,7 @@ public class Player : MonoBehaviour
        
         if (Input.GetKeyDown(KeyCode.E))
         {
-            ManagerBase<EventManager>.Instance.RandomEvent();
+            EventManager.Instance.RandomEvent();
         }
         // Snaps to the target heading once within 15 degrees, and otherwise turns toward it
         // smoothly.

@@ -62,7 +62,7 @@ public class SoundManager : ManagerBase<SoundManager>
     {
         GameObject target = null;
         // Falls back to playing at world origin when no Player has registered yet.
-        target = ManagerBase<GameManager>.Instance.Player != null ? ManagerBase<GameManager>.Instance.Player.gameObject : null;
+        target = GameManager.Instance.Player != null ? GameManager.Instance.Player.gameObject : null;
         return Play(Name, target);
     }
 }
