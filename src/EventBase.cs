@@ -3,16 +3,16 @@ using UnityEngine;
 public class EventBase : MonoBehaviour
 {
     public bool EventActive = false;// False means Not Started
-    public GameObject Target;// Target iÅŸaretlenmeli
-    public string Content;// aÃ§Ä±klama
+    public GameObject Target;// Target işaretlenmeli
+    public string Content;// açıklama
     public string Title;// Baslik
-    public int EventTime;// GÃ¶revin sÃ¼resi
+    public int EventTime;// Görevin süresi
     public bool WeAffect;// Event bizi etkiliyorsa true -1 diger durumda false
     public float Distance;// Mesafe
     public int Point;// Kazanilan Veya Kaybedilen
-    public float StunDuration;// Sersemleme sÃ¼resi
-    public Table Other;// EÄŸer WeAffect false ise sersemleme uygulanacak masa, Master side'da GameManagerden atanacak
-    public bool TurnBack;// Masa arkasÄ±ndaysa ve bu deÄŸer true ise iki gÃ¶revin de yapÄ±lmasÄ± lazÄ±m
+    public float StunDuration;// Sersemleme süresi
+    public Table Other;// Eğer WeAffect false ise sersemleme uygulanacak masa, Master side'da GameManagerden atanacak
+    public bool TurnBack;// Masa arkasındaysa ve bu değer true ise iki görevin de yapılması lazım
 
     protected float Sure;
     protected bool Done;
@@ -35,7 +35,7 @@ public class EventBase : MonoBehaviour
 
     }
 
-    // Boundle'da Ã§oÄŸu ÅŸeyin Awake'de implement edilmesini seÃ§tim
+    // Boundle'da çoğu şeyin Awake'de implement edilmesini seçtim
     private void Awake()
     {
         OnAwake();
@@ -54,7 +54,7 @@ public class EventBase : MonoBehaviour
         // Reset each frame so a single click is consumed by only one handler; subclasses read it
         // after base.OnUpdate.
         clickused = false;
-        if (!EventActive || TimeUp )// EventBase her masada target atanarak birer adet instantiate edilir, eÄŸer event'in olduÄŸu masada aktif deÄŸilsek hiÃ§bir ÅŸey yapma
+        if (!EventActive || TimeUp )// EventBase her masada target atanarak birer adet instantiate edilir, eğer event'in olduğu masada aktif değilsek hiçbir şey yapma
         {
             return;
         }
@@ -122,7 +122,7 @@ public class EventBase : MonoBehaviour
 
     protected virtual bool IsClickedChild(GameObject go)
     {
-        if (!GameManager.Instance.Player.CanControl)// Player bir baÅŸkasÄ±na hizmet ederken masalara tÄ±klanmamalÄ±
+        if (!GameManager.Instance.Player.CanControl)// Player bir başkasına hizmet ederken masalara tıklanmamalı
         {
             return false;
         }
@@ -136,14 +136,14 @@ public class EventBase : MonoBehaviour
                 {
                     // Distance is measured from the table's first child, so the clicked object
                     // must have at least one child.
-                    if (Vector3.Distance(hit.transform.GetChild(0).position, GameManager.Instance.Player.transform.position) <= Distance)// GÃ¶revde belirlenen mesafeden kÄ±sa ise
+                    if (Vector3.Distance(hit.transform.GetChild(0).position, GameManager.Instance.Player.transform.position) <= Distance)// Görevde belirlenen mesafeden kısa ise
                     {
                         SoundManager.Instance.Play("Pop");
                         return true;
                     }
                     else
                     {
-                        MessageManager.Instance.Error("Çok uzaktayım"); // Ã‡ok uzaktaysak hata mesajÄ± ver
+                        MessageManager.Instance.Error("Çok uzaktayım"); // Çok uzaktaysak hata mesajı ver
                     }
                 }
             }
@@ -152,7 +152,7 @@ public class EventBase : MonoBehaviour
     }
     protected virtual bool IsClicked(GameObject go)
     {
-        if (!GameManager.Instance.Player.CanControl)// Player bir baÅŸkasÄ±na hizmet ederken masalara tÄ±klanmamalÄ±
+        if (!GameManager.Instance.Player.CanControl)// Player bir başkasına hizmet ederken masalara tıklanmamalı
         {
             return false;
         }
@@ -166,14 +166,14 @@ public class EventBase : MonoBehaviour
                 {
                     // Unlike IsClickedChild, distance here is measured from the clicked object
                     // itself.
-                    if (Vector3.Distance(hit.transform.position, GameManager.Instance.Player.transform.position) <= Distance)// GÃ¶revde belirlenen mesafeden kÄ±sa ise
+                    if (Vector3.Distance(hit.transform.position, GameManager.Instance.Player.transform.position) <= Distance)// Görevde belirlenen mesafeden kısa ise
                     {
                         SoundManager.Instance.Play("Pop");
                         return true;
                     }
                     else
                     {
-                        MessageManager.Instance.Error("Çok uzaktayım"); // Ã‡ok uzaktaysak hata mesajÄ± ver
+                        MessageManager.Instance.Error("Çok uzaktayım"); // Çok uzaktaysak hata mesajı ver
                     }
                 }
             }
@@ -191,7 +191,7 @@ public class EventBase : MonoBehaviour
         // Same condition as CheckDone, so running out of time without all required steps counts as
         // failure.
         var result = (TurnBack ? Done && Done2 : Done) && CheckSpecialDone();
-        if (result)// EÄŸer event require etmiÅŸse hem Eventin kendi check'i hem ikisinin de yapÄ±lmasÄ± gerekiyor.
+        if (result)// Eğer event require etmişse hem Eventin kendi check'i hem ikisinin de yapılması gerekiyor.
         {
             OnEventCompleted();
         }
@@ -202,18 +202,18 @@ public class EventBase : MonoBehaviour
         TimeUp = true; // Polish - duran kutunun silinmesi
     }
 
-    protected virtual void OnEventFailed()// Event baÅŸarÄ±sÄ±z olduysa
+    protected virtual void OnEventFailed()// Event başarısız olduysa
     {
-        controller.HasMission = false;// Polish - gÃ¶rev arayÃ¼znden gÃ¶rev temizlendi
+        controller.HasMission = false;// Polish - görev arayüznden görev temizlendi
         // Failure always stuns the player's own table, whatever WeAffect says.
         GameManager.Instance.Table.Stun(StunDuration);
 
         // Polish - Sadece event (Masa aktif kalmaya devam edecek)
         Destroy(this);
     }
-    protected virtual void OnEventCompleted()// Event baÅŸarÄ±yla tamamlandÄ±ysa
+    protected virtual void OnEventCompleted()// Event başarıyla tamamlandıysa
     {
-        controller.HasMission = false;// Polish - gÃ¶rev arayÃ¼znden gÃ¶rev temizlendi
+        controller.HasMission = false;// Polish - görev arayüznden görev temizlendi
         if (WeAffect)
         {
             // With WeAffect the reward is points; otherwise Other must be assigned or this throws.
@@ -221,7 +221,7 @@ public class EventBase : MonoBehaviour
         }
         else
         {
-            // ya da affect ettiÄŸi masadan puan dÃ¼ÅŸÃ¼r.
+            // ya da affect ettiği masadan puan düşür.
             Other.Stun(StunDuration);
         }
         MessageManager.Instance.Info("Görev tamamlandı"); // Mission Completed Message

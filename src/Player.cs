@@ -26,11 +26,11 @@ public class Player : MonoBehaviour
             // Freezing the animator pauses the animation along with the input.
             if (value)
             {
-                animator.speed = 1;// Animasyon yavaÅŸlama bitirme
+                animator.speed = 1;// Animasyon yavaşlama bitirme
             }
             else
             {
-                animator.speed = 0;// Animasyon yavaÅŸlama bitirme
+                animator.speed = 0;// Animasyon yavaşlama bitirme
             }
             canControl = value;
         }
@@ -72,7 +72,7 @@ public class Player : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (!CanControl)// Oyuncunun kontrolÃ¼ yok ise hareket etmesin
+        if (!CanControl)// Oyuncunun kontrolü yok ise hareket etmesin
         {
             return;
         }

@@ -7,7 +7,7 @@ public class Table : MonoBehaviour
     /// <summary>
     /// Yukle matches this against GameManager.TableID to find the player's table.
     /// </summary>
-    public int ID;// Id ardÄ±ÅŸÄ±k olmalÄ±
+    public int ID;// Id ardışık olmalı
     bool Stunned = false;
     public float Point = 0;
     public float Percentage
@@ -44,7 +44,7 @@ public class Table : MonoBehaviour
     /// <summary>
     /// Masaya sersemleme uygular
     /// </summary>
-    /// <param name="time">SÃ¼re</param>
+    /// <param name="time">Süre</param>
     public void Stun(float time)
     {
         Stunned = true;

@@ -10,7 +10,7 @@ public class TripleEvent : EventBase
         base.OnUpdate();
 
 
-        if (!EventActive || TimeUp ) // EventleÅŸen deÄŸilse geri dÃ¶n
+        if (!EventActive || TimeUp ) // Eventleşen değilse geri dön
         {
             return;
         }
@@ -18,7 +18,7 @@ public class TripleEvent : EventBase
         // HideSection click.
         if (IsClicked(HideSection) && !clickused)
         {
-            // Ä°lk Ã¶nce gitarÄ±n toplanmasÄ± lazÄ±m
+            // İlk önce gitarın toplanması lazım
             if (Done)
             {
                 guitarHidden = true;
@@ -42,7 +42,7 @@ public class TripleEvent : EventBase
     {
         base.OnDone();
         // Hides the target so it cannot be clicked again.
-        Target.SetActive(false);// Gitar toplandÄ±ysa aktif olma
+        Target.SetActive(false);// Gitar toplandıysa aktif olma
 
     }
 }
