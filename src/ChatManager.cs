@@ -164,9 +164,7 @@ public class ChatManager : MonoBehaviour
                             GameObject.Find("Mustage").GetComponent<Image>().sprite = SakalTop;
 
 
-                            Image talkImage = TalkPeople.GetComponent<Image>();
-                            Table table = hit.transform.GetComponent<Table>();
-                            talkImage.sprite = table.JammerPhoto;
+                            TalkPeople.GetComponent<Image>().sprite = hit.transform.GetComponent<Table>().JammerPhoto;
 
                             StartMap();
                         }

@@ -113,8 +113,7 @@ public class EventBase : MonoBehaviour
     {
         // Finishing early just zeroes the timer; the success or failure outcome is decided in
         // OnTimeUp on the next frame.
-        var result = (TurnBack ? Done && Done2 : Done) && CheckSpecialDone();
-        if (result)
+        if ((TurnBack ? Done && Done2 : Done) && CheckSpecialDone())
         {
             Sure = 0;
         }
@@ -190,8 +189,7 @@ public class EventBase : MonoBehaviour
     {
         // Same condition as CheckDone, so running out of time without all required steps counts as
         // failure.
-        var result = (TurnBack ? Done && Done2 : Done) && CheckSpecialDone();
-        if (result)// Eğer event require etmişse hem Eventin kendi check'i hem ikisinin de yapılması gerekiyor.
+        if ((TurnBack ? Done && Done2 : Done) && CheckSpecialDone())// Eğer event require etmişse hem Eventin kendi check'i hem ikisinin de yapılması gerekiyor.
         {
             OnEventCompleted();
         }

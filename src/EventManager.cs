@@ -28,10 +28,10 @@ public class EventManager : ManagerBase<EventManager>
 
         Debug.Log("Event veriyor");
 
-        EventBase event1 = Events[UnityEngine.Random.Range(0, Events.Count)];
-        Events.Remove(event1);
-        event1.EventActive = true;
-        MessageManager.Instance.Info(event1.Content);
-        ActiveEvent = event1;
+        EventBase chosenEvent = Events[UnityEngine.Random.Range(0, Events.Count)];
+        Events.Remove(chosenEvent);
+        chosenEvent.EventActive = true;
+        MessageManager.Instance.Info(chosenEvent.Content);
+        ActiveEvent = chosenEvent;
     }
 }

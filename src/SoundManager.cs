@@ -60,9 +60,8 @@ public class SoundManager : ManagerBase<SoundManager>
     // But default target as Player
     public AudioSource Play(string Name)
     {
-        GameObject target = null;
         // Falls back to playing at world origin when no Player has registered yet.
-        target = GameManager.Instance.Player != null ? GameManager.Instance.Player.gameObject : null;
+        GameObject target = GameManager.Instance.Player != null ? GameManager.Instance.Player.gameObject : null;
         return Play(Name, target);
     }
 }

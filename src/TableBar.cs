@@ -9,7 +9,7 @@ public class TableBar : MonoBehaviour
     public void Update()
     {
         //TableBar localScale'inin y'si 1.25
-        transform.GetChild(0).transform.localScale = new Vector3(Table.GetComponent<Table>().Percentage, transform.localScale.y, transform.localScale.z);// Masa puanı
+        transform.GetChild(0).localScale = new Vector3(Table.GetComponent<Table>().Percentage, transform.localScale.y, transform.localScale.z);// Masa puanı
         
     }
 }

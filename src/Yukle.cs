@@ -6,13 +6,13 @@ public class Yukle : MonoBehaviour
     void Start()
     {
         // Runs in Start, so GameManager.TableID must already be set when this scene loads.
-        var v = GameManager.Instance.TableID;// Oncelikle stage secildiginde GameManager icindeki masa id'sini aliyoruz
+        var tableID = GameManager.Instance.TableID;// Oncelikle stage secildiginde GameManager icindeki masa id'sini aliyoruz
         Table[] tables = FindObjectsOfType<Table>();// Sahnede var olan masalar
         foreach (Table table in tables) // For each ile tek tek geziyoruz
         {
             // If no table matches, GameManager.Table is left as it was, and events that use it
             // will fail.
-            if (table.ID == v) // Gezdigimiz masalarin id'si, GameManager'den tutulan masaya esitse
+            if (table.ID == tableID) // Gezdigimiz masalarin id'si, GameManager'den tutulan masaya esitse
             {
                 GameManager.Instance.Table = table; // GameManager icindeki total masaya atamasini yapiyoruz.
                 break; // Dongu bitti
