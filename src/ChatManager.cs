@@ -148,7 +148,7 @@ public class ChatManager : MonoBehaviour
                             }
                             GameManager.Instance.Player.CanControl = false;
 
-                            Instantiate(CanvasChatPanel, new Vector3(0, 0, 0), transform.rotation);
+                            Instantiate(CanvasChatPanel, Vector3.zero, transform.rotation);
 
                             // These lookups must come after Instantiate, because the named objects
                             // are parts of the chat panel just created.

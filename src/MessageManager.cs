@@ -19,7 +19,7 @@ public class MessageManager : ManagerBase<MessageManager>
         if (temp == null)
         {
             temp = Instantiate(Message, Message.transform.position, Quaternion.identity) as GameObject;
-            GameObject.Find("MessagePanel").GetComponent<Image>().color = new Color(0, 0, 0);
+            GameObject.Find("MessagePanel").GetComponent<Image>().color = Color.black;
             GameObject.Find("MessagePanel").transform.GetChild(0).GetComponent<Text>().text = message;
             GameObject.Find("MessagePanel").transform.GetChild(1).GetComponent<Image>().sprite = ErrorImage;
             Destroy(temp, Time);
@@ -46,7 +46,7 @@ public class MessageManager : ManagerBase<MessageManager>
             // Color takes values from 0 to 1, so 255 is far above range. Black text is set for
             // contrast on this light panel.
             GameObject.Find("MessagePanel").GetComponent<Image>().color = new Color(255, 255, 255);
-            GameObject.Find("MessagePanel").transform.GetChild(0).GetComponent<Text>().color = new Color(0, 0, 0);
+            GameObject.Find("MessagePanel").transform.GetChild(0).GetComponent<Text>().color = Color.black;
             GameObject.Find("MessagePanel").transform.GetChild(0).GetComponent<Text>().text = message;
             GameObject.Find("MessagePanel").transform.GetChild(1).GetComponent<Image>().sprite = InfoImage;
             Destroy(temp, Time);
