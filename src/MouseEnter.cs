@@ -39,9 +39,7 @@ public class MouseEnter : MonoBehaviour
     {
         if (Touch)
         {
-            // The object name is split on 'a' and the third piece is parsed, so a name needs at
-            // least two 'a' characters before a number. A name such as "Masa3" has only one and
-            // throws.
+            // The object name is split on 'a' and the third piece is parsed, so "Masa3" gives 3.
             GameManager.Instance.TableID = int.Parse(this.gameObject.name.Split('a')[2]);
             Application.LoadLevel("Main");
         }

@@ -146,8 +146,8 @@ public class Player : MonoBehaviour
             {
                 nextDirection = 270;
             }
-            // W and D move along the world X and Z axes, independent of where the player is
-            // facing.
+            // W and S move along the world X axis and A and D along Z, independent of where the
+            // player is facing.
             if (Input.GetKey(KeyCode.W))
                 Up();
             else if (Input.GetKey(KeyCode.S))
